@@ -201,7 +201,7 @@ namespace Engage.RecipientForms
 				{
 					// If neither localized nor plain internal id lookup is registered, throws;
 					// with only the plain lookup, the set is fetched and filtered in memory.
-					throw new InvalidOperationException($"Nothing was registered to lookup videos by internal Ids for environment {buildMode}, Register using {nameof(RecipientFormsRegistry)}.{nameof(RecipientFormsRegistry.GetVideoLookupByInternalIdAndLocalization)}.");
+					throw new InvalidOperationException($"Nothing was registered to lookup videos by internal Ids for environment {buildMode}, Register using {nameof(RecipientFormsRegistry)}.{nameof(RecipientFormsRegistry.RegisterVideoLookupByInternalIdAndLocalization)}.");
 				}
 				var videoSet = await GetVideosByInternalId(internalId, buildMode);
 				// Picks from the fetched set with English United States as the backup language.
@@ -221,20 +221,19 @@ namespace Engage.RecipientForms
 		public static VideoLibraryRecord? GetVideoByInternalId(string internalId, List<VideoLibraryRecord>? videoRecords, LocalizationLanguageCode localizationCode, LocalizationLanguageCode backupLocalizationCode = LocalizationLanguageCode.EnglishUnitedStates)
 		{
 
-			// recordSet holds the internal-id matches, but the searches below run over all of
-			// videoRecords, so the language match is not limited to this internal id.
+			// recordSet holds the internal-id matches; the searches below run over it alone.
 			var recordSet = videoRecords?.Where(m => string.Equals(m.InternalId, internalId, StringComparison.OrdinalIgnoreCase)) ?? Enumerable.Empty<VideoLibraryRecord>();
 
 			if (videoRecords != null)
 			{
 				// First preference is an exact match on the requested language.
-				var videoRecord = videoRecords.FirstOrDefault(c => c.LocalizationCode == localizationCode);
+				var videoRecord = recordSet.FirstOrDefault(c => c.LocalizationCode == localizationCode);
 				if (videoRecord != null)
 				{
 					return videoRecord;
 				}
 				// fallback to attempting to get the english version of a video if specific language was not specified
-				var fallback = videoRecords.FirstOrDefault(c => c.LocalizationCode == localizationCode);
+				var fallback = recordSet.FirstOrDefault(c => c.LocalizationCode == backupLocalizationCode);
 				if (fallback != null)
 				{
 					return fallback;
@@ -243,17 +242,17 @@ namespace Engage.RecipientForms
 				if (localizationCode == LocalizationLanguageCode.EnglishUnitedStates || backupLocalizationCode == LocalizationLanguageCode.EnglishUnitedStates)
 				{
 					//if fallback is en us, and it doesnt exist, use a random backup. Can use this if you want to have a backup / failsafe on your form when a video doesnt exist
-					if (videoRecords.Any(c => c.LocalizationCode == LocalizationLanguageCode.English))
+					if (recordSet.Any(c => c.LocalizationCode == LocalizationLanguageCode.English))
 					{
-						return videoRecords.FirstOrDefault(c => c.LocalizationCode == LocalizationLanguageCode.English)!;
+						return recordSet.FirstOrDefault(c => c.LocalizationCode == LocalizationLanguageCode.English)!;
 					}
 
-					return videoRecords.FirstOrDefault()!;
+					return recordSet.FirstOrDefault()!;
 				}
 				// fallback to first, can be null
-				if (videoRecords.Any(c => c.LocalizationCode == LocalizationLanguageCode.English))
+				if (recordSet.Any(c => c.LocalizationCode == LocalizationLanguageCode.English))
 				{
-					return videoRecords.FirstOrDefault(c => c.LocalizationCode == LocalizationLanguageCode.English)!;
+					return recordSet.FirstOrDefault(c => c.LocalizationCode == LocalizationLanguageCode.English)!;
 				}
 			}
 			// Also reached when videoRecords is null.
@@ -284,7 +283,7 @@ namespace Engage.RecipientForms
 				}
 
 				// Non-Production modes without a registered image lookup always throw here.
-				throw new InvalidOperationException($"Nothing was registered to lookup image records for environment {buildMode}, Register using {nameof(RecipientFormsRegistry)}.{nameof(RecipientFormsRegistry.RegisterVideolLookup)}.");
+				throw new InvalidOperationException($"Nothing was registered to lookup image records for environment {buildMode}, Register using {nameof(RecipientFormsRegistry)}.{nameof(RecipientFormsRegistry.RegisterImageLookup)}.");
 			}
 
 			return await imageLookup(id);
