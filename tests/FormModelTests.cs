@@ -116,7 +116,7 @@ public class FormModelTests
 		Assert.Equal("GB text", localizations.GetLocalizedValue("OnlyGB", LocalizationLanguageCode.Spanish, brand));
 		Assert.Null(localizations.GetLocalizedValue("Missing", French, brand));
 		Assert.Equal("Override Contoso", localizations.GetLocalizedValue("Title", French, "Override [# BrandName #]", brand));
-		Assert.Equal("Rejoindre [# BrandName #]", localizations.GetLocalizedValue("Title", French, "", null));
+		Assert.Equal("Rejoindre [# BrandName #]", localizations.GetLocalizedValue("Title", French, "", null!));
 	}
 
 	[Fact]
