@@ -78,11 +78,11 @@ public static class VideoLibraryHelper
     /// </summary>
     public static string GetAbsoluteVttURL(VideoLibraryRecord video, string blobBaseUrl, LocalizationLanguageCode localizationCode)
     {
-        return ImageLibraryHelper.CombineUrl(blobBaseUrl, $"{video.StoragePath.TrimEnd('/')}/{localizationCode.ToCode()}.vtt");
+        return ImageLibraryHelper.CombineUrl(ImageLibraryHelper.CombineUrl(blobBaseUrl, video.StoragePath), $"{localizationCode.ToCode()}.vtt");
     }
 
     public static string GetAbsoluteVideoThumbnailURL(VideoLibraryRecord video, string blobBaseUrl)
     {
-        return ImageLibraryHelper.CombineUrl(blobBaseUrl, $"{video.StoragePath.TrimEnd('/')}/{video.ThumbnailFileName}");
+        return ImageLibraryHelper.CombineUrl(ImageLibraryHelper.CombineUrl(blobBaseUrl, video.StoragePath), video.ThumbnailFileName);
     }
 }
