@@ -232,13 +232,13 @@ namespace Engage.RecipientForms
 				{
 					return videoRecord;
 				}
-				// fallback to attempting to get the english version of a video if specific language was not specified
+				// fallback to attempting to get the backup language version (English United States by default) if the specific language was not found
 				var fallback = recordSet.FirstOrDefault(c => c.LocalizationCode == backupLocalizationCode);
 				if (fallback != null)
 				{
 					return fallback;
 				}
-				// if fallback failed (en not found) attempt use backup localization, and if backup locaizationis english, we go in this branch
+				// if fallback failed (backup not found) and the requested or backup localization is english, we go in this branch
 				if (localizationCode == LocalizationLanguageCode.EnglishUnitedStates || backupLocalizationCode == LocalizationLanguageCode.EnglishUnitedStates)
 				{
 					//if fallback is en us, and it doesnt exist, use a random backup. Can use this if you want to have a backup / failsafe on your form when a video doesnt exist
