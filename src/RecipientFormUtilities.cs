@@ -238,7 +238,7 @@ namespace Engage.RecipientForms
 				{
 					return fallback;
 				}
-				// if fallback failed (backup not found) and the requested or backup localization is english, we go in this branch
+				// if fallback failed (backup not found) and the requested or backup localization is English United States, we go in this branch
 				if (localizationCode == LocalizationLanguageCode.EnglishUnitedStates || backupLocalizationCode == LocalizationLanguageCode.EnglishUnitedStates)
 				{
 					//if fallback is en us, and it doesnt exist, use a random backup. Can use this if you want to have a backup / failsafe on your form when a video doesnt exist
