@@ -4,7 +4,7 @@ using Engage.RecipientForms.Rendering;
 namespace Engage.RecipientForms
 {
 	/// <summary>
-	/// Base class for all recipient forms which need to be localized as well as custom context for mostly all forms. Does not include base config items such as full config as seen in RecipientFormJourneyFormBasicConfig
+	/// Base class for all recipient forms which need to be localized as well as custom context for mostly all forms. Does not include base config items such as full config as seen in RecipientJourneyFormBasicConfig
 	/// </summary>
 	public class RecipientJourneyFormLocalizedBasicConfigBase
 	{
